@@ -1,4 +1,4 @@
-using TalviRen.Hardware.Efa;
+using PWLib.Hardware.Efa;
 
 namespace VelriNor
 {

@@ -1,13 +1,13 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using TalviRenForms;
-using TalviRen.Hardware.Efa;
-using TalviRen;
+using PWLibForms;
+using PWLib.Hardware.Efa;
+using PWLib;
 
 namespace VelriNor
 {
-	public partial class LowLevelStatusForm : TalviRen.Forms.SingleInstanceForm
+	public partial class LowLevelStatusForm : PWLib.Forms.SingleInstanceForm
 	{
 		FlapperMainState _lastMainBoardState;
 		FlapperMainOperation _lastMainBoardOperation;

@@ -2,10 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using TalviRen.Config;
-using TalviRenForms.Forms;
-using TalviRen.UserControls;
-using TalviRenForms;
+using PWLib.Config;
+using PWLibForms.Forms;
+using PWLib.UserControls;
+using PWLibForms;
 
 namespace VelriNor
 {

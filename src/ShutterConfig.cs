@@ -1,4 +1,4 @@
-using TalviRen.Config;
+using PWLib.Config;
 
 namespace VelriNor
 {

@@ -42,9 +42,10 @@ namespace VelriNor
 
             App.Config.Load();
             // The server is given this form, and the public members below are the operations it
-            // can invoke. Listening begins before the controller object is created.
+            // can invoke. Listening begins once the window is loaded: the controller object exists
+            // then, and so does the window handle that the server's Invoke calls need.
             _server = new TcpServer(this);
-            _server.BeginListening();
+            Load += (sender, e) => _server.BeginListening();
 
             debugToolStripMenuItem.Visible = false;
             // The saved port is applied before the controller exists. This assumes the
