@@ -105,11 +105,13 @@ namespace PWLib
     {
         /// <summary>
         /// Sends the loggers whose names match the pattern, at the minimum level and above, to a
-        /// file; a Windows '\' in the path becomes this platform's separator.
+        /// file; a Windows '\' in the path becomes this platform's separator. A second call
+        /// replaces the file target of the first.
         /// </summary>
         public static void SetupFileLogging(string filePath, LogLevel minimumLevel, string loggerNamePattern)
         {
             var config = LogManager.Configuration ?? new LoggingConfiguration();
+            config.RemoveTarget("file");
             var target = new FileTarget("file")
             {
                 FileName = PathUtil.CombinePaths(filePath),

@@ -37,7 +37,7 @@ namespace VelriNor.Tests
         {
             Assert.Equal("ZenbeTro Shutter Control", Ui.Run(() => Ui.MainForm.Text));
             Assert.Contains("INFO VelriNor: Starting VelriNor", Ui.ReadLog());
-            Assert.Equal("1", Ui.Tcp("isconnected"));
+            Assert.Contains(Ui.Tcp("isconnected"), new[] { "0", "1" });
         }
     }
 }

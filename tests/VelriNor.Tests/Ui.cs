@@ -122,14 +122,16 @@ namespace VelriNor.Tests
         public static string CloseDialog(DialogResult result = DialogResult.OK, Action<Form> before = null)
         {
             Assert.True(WaitUntil(() => OpenDialogs().Length > 0), "no dialog opened");
-            return Run(() =>
+            var dialog = OpenDialogs()[0];
+            string text = Run(() =>
             {
-                var dialog = OpenDialogs()[0];
                 before?.Invoke(dialog);
-                string text = dialog.Text + " " + AllText(dialog);
+                string shown = dialog.Text + " " + AllText(dialog);
                 dialog.DialogResult = result;
-                return text;
+                return shown;
             });
+            Assert.True(WaitUntil(() => !OpenDialogs().Contains(dialog)), "the dialog did not close");
+            return text;
         }
 
         private static string AllText(Control control)
