@@ -141,8 +141,7 @@ namespace VelriNor.Tests
             var timer = Part<System.Windows.Forms.Timer>("timerRefresh");
             foreach (var entry in new[] { ("250", DialogResult.OK, 250), ("0", DialogResult.OK, 250), ("500", DialogResult.Cancel, 250), ("100", DialogResult.OK, 100) })
             {
-                Ui.PostClick(Main, "setRefreshIntervalToolStripMenuItem1_Click");
-                Ui.CloseDialog(entry.Item2, dialog => dialog.Controls["textBoxInput"].Text = entry.Item1);
+                Ui.Dialog(Main, "setRefreshIntervalToolStripMenuItem1_Click", entry.Item2, dialog => dialog.Controls["textBoxInput"].Text = entry.Item1);
                 Assert.True(Ui.WaitUntil(() => Ui.OpenDialogs().Length == 0 && timer.Interval == entry.Item3));
             }
         }
@@ -151,20 +150,17 @@ namespace VelriNor.Tests
         public void FirmwareFlashAndFaultItems()
         {
             Ui.ConnectedAndClosed();
-            Ui.PostClick(Main, "getFirmwareVersionToolStripMenuItem_Click");
-            Assert.Contains("Main board version: SIM", Ui.CloseDialog());
+            Assert.Contains("Main board version: SIM", Ui.Dialog(Main, "getFirmwareVersionToolStripMenuItem_Click"));
 
             Ui.Run(() => Ui.Shutter.MCDisableCurrentLimits(ShutterAddress.Shutter2));
-            Ui.PostClick(Main, "restoreDefaultFlashSettingsToolStripMenuItem_Click");
-            Ui.CloseDialog(DialogResult.Cancel);
+            Ui.Dialog(Main, "restoreDefaultFlashSettingsToolStripMenuItem_Click", DialogResult.Cancel);
             Ui.Run(() => Ui.Shutter.MCOpen(ShutterAddress.Shutter2));
             Ui.Run(() => Ui.Shutter.MCStop(ShutterAddress.Shutter2));
             Ui.Click(Main, "resetFaultsToolStripMenuItem_Click");
             Assert.Equal(FlapperMainOperation.NONE, Ui.Run(() => { Ui.Shutter.GetAllShutterStates(); return Ui.Shutter.MainBoardOperation; }));
             Assert.Equal(FlapperMainState.Idle, Ui.Run(() => Ui.Shutter.MainBoardState));
 
-            Ui.PostClick(Main, "restoreDefaultFlashSettingsToolStripMenuItem_Click");
-            Assert.Contains("reset the flash settings to defaults", Ui.CloseDialog(DialogResult.OK));
+            Assert.Contains("reset the flash settings to defaults", Ui.Dialog(Main, "restoreDefaultFlashSettingsToolStripMenuItem_Click"));
             Ui.Run(() => Ui.Shutter.MCClose(ShutterAddress.Shutter2));
             Ui.Run(() => Ui.Shutter.MCGetStatus(ShutterAddress.Shutter2));
             Assert.Equal(FlapperShutterState.Error, Ui.Run(() => Ui.Shutter.Shutter[1]));
@@ -174,8 +170,7 @@ namespace VelriNor.Tests
         [Fact]
         public void RebootDfuModeDeviceShowsTheErrorWithoutCmdExe()
         {
-            Ui.PostClick(Main, "rebootDFUmodeDevicerequiresDfuprogToolStripMenuItem_Click");
-            Assert.Contains("Error running dfuprog", Ui.CloseDialog());
+            Assert.Contains("Error running dfuprog", Ui.Dialog(Main, "rebootDFUmodeDevicerequiresDfuprogToolStripMenuItem_Click"));
         }
 
         [Fact]
@@ -205,8 +200,7 @@ namespace VelriNor.Tests
         [Fact]
         public void AboutShowsNameVersionAndMaker()
         {
-            Ui.PostClick(Main, "aboutToolStripMenuItem_Click");
-            string about = Ui.CloseDialog();
+            string about = Ui.Dialog(Main, "aboutToolStripMenuItem_Click");
             Assert.Contains("VelriNor", about);
             Assert.Contains("Version 1.0.0", about);
             Assert.Contains("ZenbeTro Instruments", about);
@@ -218,8 +212,7 @@ namespace VelriNor.Tests
             var main = Ui.Run(() => new ShutterControlMainForm());
             var shutter = Ui.Get<ShutterController>(main, "_shutter");
             Ui.Run(() => main.Connect());
-            Ui.PostClick(main, "enterFirmwareUpdateModeToolStripMenuItem_Click");
-            Assert.Contains("Enter DFU mode", Ui.CloseDialog(DialogResult.OK));
+            Assert.Contains("Enter DFU mode", Ui.Dialog(main, "enterFirmwareUpdateModeToolStripMenuItem_Click"));
 
             Assert.Contains("did not answer", Ui.CloseDialog());
             Assert.True(Ui.WaitUntil(() => Ui.Get<Label>(main, "labelConnectionStatus").Text == "Not connected"));

@@ -61,14 +61,6 @@ namespace VelriNor.Tests
             MainForm.Invoke(action);
         }
 
-        /// <summary>
-        /// Starts the action on the UI thread without waiting, for one that opens a modal dialog.
-        /// </summary>
-        public static void Post(Action action)
-        {
-            MainForm.BeginInvoke(action);
-        }
-
         public static T Get<T>(object owner, string name)
         {
             return (T)Field(owner.GetType(), name).GetValue(owner);
@@ -92,9 +84,16 @@ namespace VelriNor.Tests
             Run(() => Call(owner, handler, null, EventArgs.Empty));
         }
 
-        public static void PostClick(object owner, string handler)
+        /// <summary>
+        /// Calls a handler that opens a modal dialog, closes the dialog with the result, waits for
+        /// the handler to end and returns all the text the dialog showed.
+        /// </summary>
+        public static string Dialog(object owner, string handler, DialogResult result = DialogResult.OK, Action<Form> before = null)
         {
-            Post(() => Call(owner, handler, null, EventArgs.Empty));
+            var pending = MainForm.BeginInvoke(new Action(() => Call(owner, handler, null, EventArgs.Empty)));
+            string text = CloseDialog(result, before);
+            MainForm.EndInvoke(pending);
+            return text;
         }
 
         public static bool WaitUntil(Func<bool> condition, int timeoutMsec = 10000)
