@@ -227,12 +227,28 @@ namespace VelriNor
 		
 		private object GetValue(System.Func<object> func)
 		{
-			return _mainForm.Invoke(func);
+			return Invoke(func);
 		}
 
 		private object RunCommand(System.Action action)
 		{
-			return _mainForm.Invoke(action);
+			return Invoke(action);
+		}
+
+		/// <summary>
+		/// Under Mono, Control.Invoke wraps what the call threw in a TargetInvocationException:
+		/// the reply gives the call's own message, as on .NET.
+		/// </summary>
+		private object Invoke(System.Delegate method)
+		{
+			try
+			{
+				return _mainForm.Invoke(method);
+			}
+			catch (System.Reflection.TargetInvocationException ex)
+			{
+				throw ex.InnerException;
+			}
 		}
 	}
 }

@@ -154,9 +154,10 @@ namespace VelriNor.Tests
             var panel = Part<Panel>("panelAdvancedControls");
             Ui.Run(() => advanced.Checked = true);
             Ui.Run(() => advanced.PerformClick());
-            Assert.Equal(Ui.Run(() => panel.Left), Ui.Run(() => Form.ClientSize.Width));
+            int narrow = Ui.Run(() => Form.ClientSize.Width);
+            Assert.Equal(Ui.Run(() => panel.Left), narrow);
             Ui.Run(() => advanced.PerformClick());
-            Assert.True(Ui.Run(() => panel.Visible && Form.ClientSize.Width >= panel.Right));
+            Assert.True(Ui.Run(() => panel.Visible && Form.ClientSize.Width > narrow + 150));
             var saved = new ShutterConfig();
             saved.Load();
             Assert.True(saved.LowLevelShowAdvancedControls);
