@@ -42,8 +42,8 @@ namespace VelriNor
 
             App.Config.Load();
             // The server is given this form, and the public members below are the operations it
-            // can invoke. Listening begins once the window is loaded: the controller object exists
-            // then, and so does the window handle that the server's Invoke calls need.
+            // can invoke. Listening begins once the window has loaded, when the controller object
+            // and the window handle that the server's Invoke calls need both exist.
             _server = new TcpServer(this);
             Load += (sender, e) => _server.BeginListening();
 

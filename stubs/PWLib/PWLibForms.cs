@@ -1,5 +1,6 @@
 // Stands in for the maker's library (PWLibForms): the dark theme, the program icon, error dialogs
 // and a themed message box, with only the members that VelriNor calls.
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -135,6 +136,20 @@ namespace PWLibForms.Forms
             return button;
         }
 
+        /// <summary>
+        /// Fits the window to the message, with the buttons at its bottom right.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            labelMessage.Size = TextRenderer.MeasureText(Message, labelMessage.Font, new Size(400, 0), TextFormatFlags.WordBreak);
+            var buttons = panelButtons.GetPreferredSize(Size.Empty);
+            int top = Math.Max(labelMessage.Bottom, pictureBoxIcon.Bottom) + 12;
+            int width = Math.Max(Math.Max(labelMessage.Right + 12, buttons.Width), 300);
+            ClientSize = new Size(width, top + buttons.Height);
+            panelButtons.Location = new Point(width - buttons.Width, top);
+        }
+
         public static DialogResult Show(string message)
         {
             return Show(message, "", MessageBoxButtons.OK);
@@ -193,15 +208,12 @@ namespace PWLibForms.Forms
             // 
             // labelMessage
             // 
-            this.labelMessage.AutoSize = true;
             this.labelMessage.Location = new System.Drawing.Point(56, 12);
-            this.labelMessage.MaximumSize = new System.Drawing.Size(400, 0);
             this.labelMessage.Name = "labelMessage";
             // 
             // panelButtons
             // 
             this.panelButtons.AutoSize = true;
-            this.panelButtons.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panelButtons.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
             this.panelButtons.Name = "panelButtons";
             this.panelButtons.Padding = new System.Windows.Forms.Padding(6);
@@ -210,7 +222,6 @@ namespace PWLibForms.Forms
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
             this.ClientSize = new System.Drawing.Size(300, 100);
             this.Controls.Add(this.labelMessage);
             this.Controls.Add(this.pictureBoxIcon);
@@ -219,7 +230,6 @@ namespace PWLibForms.Forms
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "ThemedMessageBox";
-            this.Padding = new System.Windows.Forms.Padding(0, 0, 12, 0);
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxIcon)).EndInit();
