@@ -23,7 +23,7 @@ namespace VelriNor
             PausedClosed,
         }
 
-        public const int PauseMsec = 3000;
+        private const int PauseMsec = 3000;
 
         private ShutterController _shutter;
         private DemoStep _step = DemoStep.Stopped;

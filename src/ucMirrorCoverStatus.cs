@@ -49,7 +49,7 @@ namespace VelriNor
             }
         }
 
-        public static Color StateColor(FlapperShutterState state)
+        private static Color StateColor(FlapperShutterState state)
         {
             switch (state)
             {

@@ -101,7 +101,7 @@ namespace PWLib.Hardware.Efa
             ClosingSet1,
         }
 
-        public const int FullTravelMsec = 2000;
+        private const int FullTravelMsec = 2000;
 
         private readonly SimulatedShutter[] _device = Enumerable.Range(0, 4).Select(i => new SimulatedShutter()).ToArray();
         private BoardSequence _sequence = BoardSequence.None;
