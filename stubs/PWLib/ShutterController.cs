@@ -257,11 +257,7 @@ namespace PWLib.Hardware.Efa
         public byte[] MCGetStatus(ShutterAddress address)
         {
             int index = (int)address - 1;
-            return MCCommand(address, (shutter, now) =>
-            {
-                Shutter[index] = StateAt(index, now);
-                ShutterStatus[index] = StatusAt(index, now);
-            });
+            return MCCommand(address, (shutter, now) => ReadShutter(index, now));
         }
 
         /// <summary>
@@ -471,10 +467,15 @@ namespace PWLib.Hardware.Efa
                 : FlapperMainOperation.NONE;
             for (int i = 0; i < 4; i++)
             {
-                Shutter[i] = StateAt(i, now);
-                ShutterStatus[i] = StatusAt(i, now);
+                ReadShutter(i, now);
             }
             return true;
+        }
+
+        private void ReadShutter(int index, DateTime now)
+        {
+            Shutter[index] = StateAt(index, now);
+            ShutterStatus[index] = StatusAt(index, now);
         }
 
         private FlapperShutterState StateAt(int index, DateTime now)
