@@ -38,9 +38,19 @@ namespace PWLib
 
     public static class ProcessUtils
     {
+        /// <summary>
+        /// Starts the program on its own; under Mono its standard input, output and error go to /dev/null,
+        /// so that it holds none of the caller's.
+        /// </summary>
         public static void StartProgram(string filePath)
         {
-            Process.Start(new ProcessStartInfo(filePath) { UseShellExecute = false });
+            var start = new ProcessStartInfo(filePath) { UseShellExecute = false };
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                start = new ProcessStartInfo("/bin/sh", "-c 'exec \"$0\" \"$1\" </dev/null >/dev/null 2>&1' \""
+                    + Process.GetCurrentProcess().MainModule.FileName + "\" \"" + filePath + "\"") { UseShellExecute = false };
+            }
+            Process.Start(start);
         }
 
         /// <summary>

@@ -102,10 +102,10 @@ namespace VelriNor.Tests
             start.EnvironmentVariables["HOME"] = home;
             using (var process = Process.Start(start))
             {
-                // Only the first line: a program it starts holds the output open.
-                string output = process.StandardOutput.ReadLine();
+                var output = process.StandardOutput.ReadToEndAsync();
+                Assert.True(output.Wait(60000));
                 Assert.True(process.WaitForExit(60000));
-                return (process.ExitCode, output);
+                return (process.ExitCode, output.Result.TrimEnd());
             }
         }
 
