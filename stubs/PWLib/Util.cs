@@ -44,12 +44,11 @@ namespace PWLib
         /// </summary>
         public static void StartProgram(string filePath)
         {
-            var start = new ProcessStartInfo(filePath) { UseShellExecute = false };
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-            {
-                start = new ProcessStartInfo("/bin/sh", "-c 'exec \"$0\" \"$1\" </dev/null >/dev/null 2>&1' \""
-                    + Process.GetCurrentProcess().MainModule.FileName + "\" \"" + filePath + "\"") { UseShellExecute = false };
-            }
+            var start = Environment.OSVersion.Platform == PlatformID.Unix
+                ? new ProcessStartInfo("/bin/sh", "-c 'exec \"$0\" \"$1\" </dev/null >/dev/null 2>&1' \""
+                    + Process.GetCurrentProcess().MainModule.FileName + "\" \"" + filePath + "\"")
+                : new ProcessStartInfo(filePath);
+            start.UseShellExecute = false;
             Process.Start(start);
         }
 
