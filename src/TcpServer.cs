@@ -47,9 +47,9 @@ namespace VelriNor
 
 		private void HandleSession(object tcpClient)
 		{
+			var client = (System.Net.Sockets.TcpClient) tcpClient;
 			try
 			{
-				var client = (System.Net.Sockets.TcpClient) tcpClient;
 				var stream = client.GetStream();
 				var sr = new System.IO.StreamReader(stream);
 				var sw = new System.IO.StreamWriter(stream);
@@ -189,12 +189,14 @@ namespace VelriNor
 						sw.WriteLine("255 UNRECOGNIZED");
 					}
 				}
-
-				client.Close();
 			}
 			catch (Exception ex)
 			{
 				Console.WriteLine(ex.ToString());
+			}
+			finally
+			{
+				client.Close();
 			}
 		}
 

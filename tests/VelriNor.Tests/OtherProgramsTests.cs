@@ -60,6 +60,15 @@ namespace VelriNor.Tests
             }
             Assert.Equal("0", Ui.Tcp("connect"));
             Assert.Equal("0", Ui.Tcp("isconnected"));
+
+            // A client that resets its connection leaves no socket open behind it.
+            string[] sockets = Ui.OpenSockets();
+            var client = new TcpClient("127.0.0.1", Ui.TestPort);
+            new StreamWriter(client.GetStream()) { AutoFlush = true }.WriteLine("isconnected");
+            Assert.Equal("0", new StreamReader(client.GetStream()).ReadLine());
+            client.LingerState = new LingerOption(true, 0);
+            client.Client.Close();
+            Assert.True(Ui.WaitUntil(() => !Ui.OpenSockets().Except(sockets).Any(), 5000), "the session's socket stayed open");
         }
 
         [Fact]

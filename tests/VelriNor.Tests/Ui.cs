@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using PWLib;
@@ -170,6 +172,21 @@ namespace VelriNor.Tests
                 return reader.ReadToEnd();
             }
         }
+
+        /// <summary>
+        /// The sockets this process holds open, as /proc/self/fd names them.
+        /// </summary>
+        public static string[] OpenSockets()
+        {
+            var target = new byte[256];
+            return Directory.GetFiles("/proc/self/fd")
+                .Select(fd => Encoding.ASCII.GetString(target, 0, Math.Max(0, readlink(fd, target, target.Length))))
+                .Where(link => link.StartsWith("socket:"))
+                .ToArray();
+        }
+
+        [DllImport("libc")]
+        private static extern int readlink(string path, byte[] buffer, int size);
 
         /// <summary>
         /// Sends one line to the window's TcpServer and returns its reply.
