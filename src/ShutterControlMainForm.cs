@@ -49,7 +49,7 @@ namespace VelriNor
 
             debugToolStripMenuItem.Visible = false;
             // The saved port is applied before the controller exists. This assumes the
-            // SelectedPortChanged handler at line 320 does not need _shutter.
+            // SelectedPortChanged handler does not need _shutter.
             comPortSelector.SelectedPort = App.Config.Get("ComPort", "COM1");
 
             _shutter = new ShutterController();
@@ -213,8 +213,8 @@ namespace VelriNor
             }
 
             // The constructor calls this before _lowLevelStatusForm is created, so the
-            // null-conditional is required there. Moving line 51 after line 56 would make it
-            // redundant.
+            // null-conditional is required there. Creating that form before this call would make
+            // it redundant.
             _lowLevelStatusForm?.ShowCurrentStatus(_shutter);
         }
 
@@ -349,8 +349,8 @@ namespace VelriNor
 
         private void comPortSelector_SelectedPortChanged(object sender, EventArgs e)
         {
-            // Every port change is saved at once, so the next start selects the same port through
-            // line 48.
+            // Every port change is saved at once, so the next start selects the same port in the
+            // constructor.
             App.Config.ComPort = comPortSelector.SelectedPort;
             App.Config.Save();
         }
