@@ -269,9 +269,8 @@ namespace VelriNor
                 return String.Format("error after {0} msec", t.ElapsedMilliseconds);
             }
 
-            var responseStr = t.ElapsedMilliseconds.ToString() + " msec" + Environment.NewLine +
-                              ShutterController.MCResponseToString(response);
-            return responseStr;
+            return t.ElapsedMilliseconds.ToString() + " msec" + Environment.NewLine +
+                   ShutterController.MCResponseToString(response);
         }
 
         private void buttonOpenAll_Click(object sender, EventArgs e)

@@ -15,8 +15,7 @@ namespace VelriNor
             if (args.Length > 0)
             {
                 PWLib.ProcessUtils.StartProgram(PWLib.Paths.CurrentExecutableFilePath);
-                int result = AppTcpClient.SendCommand(args[0]);
-                return result;
+                return AppTcpClient.SendCommand(args[0]);
             }
 
             var app = new PWLib.SingleInstanceApp("VelriNorSingleInstanceMutex");

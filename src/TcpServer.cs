@@ -145,8 +145,7 @@ namespace VelriNor
 								ShutterController.OverallShutterState.Opening,
 								ShutterController.OverallShutterState.PartlyOpen,
 							};
-							string result = WaitForState(ShutterController.OverallShutterState.Open, transitionalStates, timeoutMsec);
-							sw.WriteLine(result);
+							sw.WriteLine(WaitForState(ShutterController.OverallShutterState.Open, transitionalStates, timeoutMsec));
 						}
 						catch (Exception ex)
 						{
@@ -164,8 +163,7 @@ namespace VelriNor
 								ShutterController.OverallShutterState.Closing,
 								ShutterController.OverallShutterState.PartlyOpen,
 							};
-							string result = WaitForState(ShutterController.OverallShutterState.Closed, transitionalStates, timeoutMsec);
-							sw.WriteLine(result);
+							sw.WriteLine(WaitForState(ShutterController.OverallShutterState.Closed, transitionalStates, timeoutMsec));
 						}
 						catch (Exception ex)
 						{
