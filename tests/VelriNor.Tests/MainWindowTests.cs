@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
@@ -106,11 +105,11 @@ namespace VelriNor.Tests
                 return item.Owner.PointToScreen(new Point(item.Bounds.X + item.Bounds.Width / 2, item.Bounds.Y + item.Bounds.Height / 2));
             });
 
-            Xdotool($"mousemove {help.X} {help.Y} click 3");
+            Ui.Xdotool($"mousemove {help.X} {help.Y} click 3");
             Thread.Sleep(500);
             Assert.False(Ui.Run(() => MenuItem("debugToolStripMenuItem").Visible));
 
-            Xdotool($"mousemove {help.X} {help.Y} keydown ctrl click 3 keyup ctrl key Escape");
+            Ui.Xdotool($"mousemove {help.X} {help.Y} keydown ctrl click 3 keyup ctrl key Escape");
             Assert.True(Ui.WaitUntil(() => MenuItem("debugToolStripMenuItem").Visible));
         }
 
@@ -250,14 +249,6 @@ namespace VelriNor.Tests
             Assert.Same(demo, Part<DemoModeForm>("_demoModeForm"));
             Assert.False(demo.IsDisposed);
             Ui.Run(() => demo.Close());
-        }
-
-        private static void Xdotool(string arguments)
-        {
-            using (var process = Process.Start(new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false }))
-            {
-                process.WaitForExit();
-            }
         }
     }
 }

@@ -127,11 +127,7 @@ namespace VelriNor.Tests
 
         private static string Windows()
         {
-            var start = new ProcessStartInfo("xdotool", "search --name . getwindowname %@") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var process = Process.Start(start))
-            {
-                return process.StandardOutput.ReadToEnd();
-            }
+            return Ui.Xdotool("search --name . getwindowname %@");
         }
 
         [Fact]

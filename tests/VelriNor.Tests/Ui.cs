@@ -174,6 +174,20 @@ namespace VelriNor.Tests
         }
 
         /// <summary>
+        /// Runs xdotool on the test display and returns what it printed, once it has ended.
+        /// </summary>
+        public static string Xdotool(string arguments)
+        {
+            var start = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
+        /// <summary>
         /// The sockets this process holds open, as /proc/self/fd names them.
         /// </summary>
         public static string[] OpenSockets()
